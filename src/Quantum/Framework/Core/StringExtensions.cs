@@ -1,0 +1,13 @@
+namespace Quantum.Framework.Core
+{
+    /// <summary>
+    /// String helpers.
+    /// </summary>
+    public static class StringExtensions
+    {
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+    }
+}

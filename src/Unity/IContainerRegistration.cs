@@ -1,0 +1,9 @@
+namespace Unity
+{
+    /// <summary>
+    /// Empty placeholder so legacy signatures still compile.
+    /// </summary>
+    public interface IContainerRegistration
+    {
+    }
+}
