@@ -36,9 +36,7 @@ namespace Quantum.Framework.Core.StandardLib.UnityWorkContexts
 
         public object BuildUp(Type type, object existing, string name, params ResolverOverride[] overrides)
         {
-            // The explicit casts pick the IUnityContainer members of the inner adapter, so calls
-            // behave the same here as on the adapter itself.
-            return ((IUnityContainer)_unityWorkContext).BuildUp(type, existing, name,overrides);
+            return _unityWorkContext.BuildUp(type, existing, name,overrides);
         }
 
         public IUnityContainer CreateChildContainer()
@@ -60,14 +58,14 @@ namespace Quantum.Framework.Core.StandardLib.UnityWorkContexts
 
         public bool IsRegistered(Type type, string name)
         {
-            return ((IUnityContainer)_unityWorkContext).IsRegistered(type,name);
+            return _unityWorkContext.IsRegistered(type,name);
         }
 
         public bool IsRegistered<TService>(string name = null) where TService : class
         {
             // The unnamed case goes through the Type overload, which asks the work context
             // directly, not GetService.
-            return ((IUnityContainer)_unityWorkContext).IsRegistered(typeof(TService),name);
+            return _unityWorkContext.IsRegistered(typeof(TService),name);
         }
 
         public IUnityContainer RegisterFactory(Type type, string name, Func<IUnityContainer, Type, string, object> factory, IFactoryLifetimeManager lifetimeManager)
@@ -83,32 +81,32 @@ namespace Quantum.Framework.Core.StandardLib.UnityWorkContexts
 
         public IUnityContainer RegisterType(Type registeredType, Type mappedToType, string name, ITypeLifetimeManager lifetimeManager, params InjectionMember[] injectionMembers)
         {
-            return ((IUnityContainer)_unityWorkContext).RegisterType(registeredType,mappedToType,name,lifetimeManager,injectionMembers);
+            return _unityWorkContext.RegisterType(registeredType,mappedToType,name,lifetimeManager,injectionMembers);
         }
 
         public object Resolve(Type type, string name, params ResolverOverride[] overrides)
         {
-            return ((IUnityContainer)_unityWorkContext).Resolve(type,name,overrides);
+            return _unityWorkContext.Resolve(type,name,overrides);
         }
 
         public TService Resolve<TService>() where TService : class
         {
-            return ((IUnityContainer)_unityWorkContext).Resolve<TService>();
+            return _unityWorkContext.Resolve<TService>();
         }
 
         public TService Resolve<TService>(string name) where TService : class
         {
-            return ((IUnityContainer)_unityWorkContext).Resolve<TService>(name);
+            return _unityWorkContext.Resolve<TService>(name);
         }
 
         public object Resolve(Type serviceType)
         {
-            return ((IUnityContainer)_unityWorkContext).Resolve(serviceType);
+            return _unityWorkContext.Resolve(serviceType);
         }
 
         public IEnumerable<TService> ResolveAll<TService>() where TService : class
         {
-            return ((IUnityContainer)_unityWorkContext).ResolveAll<TService>();
+            return _unityWorkContext.ResolveAll<TService>();
         }
 
         TWorkContext IWorkContextScope.GetWorkContext<TWorkContext>()
